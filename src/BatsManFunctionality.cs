@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class BatsManFunctionality : MonoBehaviour {
+
+	public static bool popUpOn;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class BigMatchBatsman : MonoBehaviour {
+
+	public static bool popUpOn;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class MainMenuManager : MonoBehaviour {
+
+	public static int isRedirect;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class PlayerXPCounter : MonoBehaviour {
+
+	public static int currentRequiredXP;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class StoreHelper : MonoBehaviour {
+
+	public static bool isProductListFetched;
+}

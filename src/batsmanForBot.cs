@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class batsmanForBot : MonoBehaviour {
+
+	public static bool Botpopupon;
+}

@@ -12,6 +12,8 @@ public class InitIAB : MonoBehaviour
 
     void Start()
     {
+        GoogleIABManager.billingSupportedEvent += HandlebillingSupportedEvent;
+        GoogleIABManager.billingNotSupportedEvent += HandlebillingNotSupportedEvent;
         IAP.init("YOUR_GOOGLE_PLAY_PUBLIC_KEY");
     }
 

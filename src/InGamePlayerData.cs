@@ -121,8 +121,7 @@ public class InGamePlayerData : MonoBehaviour {
 
         }
 
-        // This sets the multiplayer header picture, not Profile_MyPic, and runs in every mode.
-        Multi_MyPic.material.mainTexture = GameConstants.MyProfileImg.texture;
+        Profile_MyPic.material.mainTexture = GameConstants.MyProfileImg.texture;
 
 
         Profile_MyCoins.text = GameConstants.MyCoins.ToString();

@@ -33,22 +33,20 @@ public class InitIAB_Combo : MonoBehaviour
         {
             Prime31.Utils.logObject(productList);
 
-            if (productList != null)
+            if (productList != null && productList.Count > 0)
             {
 
                 // product list is now populated
                 Debug.Log("Product list received. " + productList.Count + " Products found.");
                 StoreHelper.isProductListFetched = true;
-                // The currency is taken from the first product only; an empty non-null list throws
-                // here.
+                // The currency is taken from the first product only.
                 dynamicCurrency = productList[0].currencyCode;
                 GameConstants.DynamicCurrencyCode = dynamicCurrency;
 
 
+                dynamicPriceList.Clear();
                 for (int i = 0; i < productList.Count; i++)
                 {
-                    // Insert at i adds entries without clearing, so a second query leaves the old
-                    // prices after the new ones.
                     dynamicPriceList.Insert(i, productList[i].price);
 
                     // Each product ID maps to one price field; an unknown ID only goes into
@@ -81,7 +79,7 @@ public class InitIAB_Combo : MonoBehaviour
             else
             {
                 Debug.Log("Product list is null");
-                // A null result marks the list as not fetched and keeps any earlier prices.
+                // A null or empty result marks the list as not fetched and keeps any earlier prices.
                 StoreHelper.isProductListFetched = false;
             }
 

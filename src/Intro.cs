@@ -131,8 +131,11 @@ public class Intro : MonoBehaviour {
 	void AutoAuthenticate(){
 		if (!GameServicesHelper.isAuthenticated())
 		{
-			// Handlers are added before authenticate() so that a quick callback is not missed.
-			// Each handler removes itself when it fires, and OnDestroy removes any that are left.
+			// Handlers are added before authenticate() so that a quick callback is not missed, and
+			// removed first so that a second call does not add them twice. Each handler removes
+			// itself when it fires, and OnDestroy removes any that are left.
+			GPGManager.authenticationSucceededEvent -= authenticationSucceededEvent;
+			GPGManager.authenticationFailedEvent -= authenticationFailedEvent;
 			GPGManager.authenticationSucceededEvent += authenticationSucceededEvent;
 			GPGManager.authenticationFailedEvent += authenticationFailedEvent;
 			GameServicesHelper.authenticate();
@@ -152,6 +155,8 @@ public class Intro : MonoBehaviour {
 			if(!PlayGameServices.isSignedIn()){
 				// Same as auto sign-in, but reachability is checked first and the event is logged
 				// with the button as its source.
+				GPGManager.authenticationSucceededEvent -= authenticationSucceededEvent;
+				GPGManager.authenticationFailedEvent -= authenticationFailedEvent;
 				GPGManager.authenticationSucceededEvent += authenticationSucceededEvent;
 				GPGManager.authenticationFailedEvent += authenticationFailedEvent;
 				PlayGameServices.authenticate ();
@@ -163,6 +168,7 @@ public class Intro : MonoBehaviour {
 				// again.
 				GameConstants.autoSignIn = false;
 
+				GPGManager.userSignedOutEvent -= userSignedOutEvent;
 				GPGManager.userSignedOutEvent += userSignedOutEvent;
 				PlayGameServices.signOut ();
 				gSigninSprite.gameObject.SetActive(true);
@@ -209,7 +215,7 @@ public class Intro : MonoBehaviour {
 	
 	/// <summary>
 	/// Loads the player's thumbnail by player id. The continue button and the sign-out sprite are
-	/// switched only when the request succeeds.
+	/// switched whether or not the request succeeds.
 	/// </summary>
 	private IEnumerator GetMyImage() {
 
@@ -239,15 +245,15 @@ public class Intro : MonoBehaviour {
 				// Waits until the image has downloaded before enabling continue, so later screens
 				// find it loaded.
 				yield return GameConstants.MyProfileImg;
-				
-				tapContinue.gameObject.SetActive (true);
-				
-				gSigninSprite.gameObject.SetActive (false);
-				gSignOutSprite.gameObject.SetActive (true);
 
 
 				sendEmail.SendMyData();
 			}
+			
+			tapContinue.gameObject.SetActive (true);
+			
+			gSigninSprite.gameObject.SetActive (false);
+			gSignOutSprite.gameObject.SetActive (true);
 	}
 	
 	private IEnumerator FetchInterstitFreq() {
@@ -257,7 +263,7 @@ public class Intro : MonoBehaviour {
 
 		if(req.error == null) {
 			Hashtable reqData = MiniJSONModified.jsonDecode (req.text) as Hashtable;
-			Hashtable result = reqData ["result"] as Hashtable;
+			Hashtable result = reqData != null ? reqData ["result"] as Hashtable : null;
 			Hashtable extras = result != null ? result["extras"] as Hashtable : null;
 			Hashtable prizes = result != null ? result ["prizes"] as Hashtable : null;
 
@@ -275,8 +281,8 @@ public class Intro : MonoBehaviour {
 					}
 				}
 
-				// Any value other than the empty string turns prizes on.
-				if(prizes["prize_popup"] != string.Empty){
+				// Any value other than the empty string turns prizes on; no prizes object turns them off.
+				if(prizes != null && prizes["prize_popup"] != string.Empty){
 					GameConstants.prizesActive=true;
 					Debug.Log ("bPrizesActive" + GameConstants.prizesActive);
 				}else{

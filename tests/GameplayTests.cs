@@ -89,6 +89,8 @@ public class GameplayTests : SceneTest
         var data = Load<InGamePlayerData>("Gameplay");
         Assert.Equal("Sachin7", data.Practice_MyName.text);
         Assert.Equal("http://example.com/me.jpg", data.Practice_MyPic.material.mainTexture.name);
+        Assert.Equal("http://example.com/me.jpg", data.Profile_MyPic.material.mainTexture.name);
+        Assert.Null(data.Multi_MyPic.material.mainTexture);
         Assert.Equal("Virat12", data.Profile_OppName.text);
         Assert.Null(data.Profile_OppPic.material.mainTexture);
         Assert.Equal(0, GameConstants.ExhaustGameplaysNumbers);

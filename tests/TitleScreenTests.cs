@@ -105,6 +105,19 @@ public class TitleScreenTests : SceneTest
     }
 
     [Fact]
+    public void SignInWithoutPictureStillShowsContinueAndSignOut()
+    {
+        PlayGameServices.deviceAccountId = Account;
+        WWW.folder = null;
+        var intro = Title();
+        intro.tapContinue.gameObject.SetActive(false);
+        Engine.Frame(4);
+        Assert.Equal(Account, GameConstants.MyPlayerID);
+        Assert.True(intro.tapContinue.gameObject.activeSelf);
+        Assert.True(intro.gSignOutSprite.gameObject.activeSelf);
+    }
+
+    [Fact]
     public void FailedSignInShowsUpdatePromptOnlyForServiceUpdate()
     {
         GameConstants.autoSignIn = true;

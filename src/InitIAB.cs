@@ -24,10 +24,10 @@ public class InitIAB : MonoBehaviour
         GoogleIABManager.billingSupportedEvent -= HandlebillingSupportedEvent;
 
 
-        string[] skus2 = { "9e5359ed95a245989e9091af976bd88c", "69961144de1649a397e03fb6b559317b", "2864f8b005f24dcbbd2fb4bf37df9c63", "016d03f48d3b45edb0eb48a2e78f230e", "b80fbd61e7a440c1948dace58d59346f", "6d7a292ceefd46b1b7c87cf9361b1aec", "6abdd71baf634754960250e744ef1713" };
+        string[] skus = { "9e5359ed95a245989e9091af976bd88c", "69961144de1649a397e03fb6b559317b", "2864f8b005f24dcbbd2fb4bf37df9c63", "016d03f48d3b45edb0eb48a2e78f230e", "b80fbd61e7a440c1948dace58d59346f", "6d7a292ceefd46b1b7c87cf9361b1aec", "6abdd71baf634754960250e744ef1713" };
         // The result handlers are added after the query starts, so they only catch it if the
         // result arrives later.
-        GoogleIAB.queryInventory(skus2);
+        GoogleIAB.queryInventory(skus);
 
         GoogleIABManager.queryInventorySucceededEvent += queryInventorySucceededEvent;
         GoogleIABManager.queryInventoryFailedEvent += queryInventoryFailedEvent;

@@ -10,7 +10,6 @@ public class InitIAB_Combo : MonoBehaviour
 {
 
 
-    static Action<System.Collections.Generic.List<IAPProduct>> fr;
 
     public static List<string> dynamicPriceList = new List<string>();
     public static string dynamicCurrency;
